@@ -120,16 +120,16 @@ namespace PDFRecoveryTool
                 for (int page = 1; page <= reader.NumberOfPages; page++)
                 {
                     iTextSharp.text.Rectangle pageSize = reader.GetPageSizeWithRotation(page);
-                    PdfContentByte under = stamp.GetOverContent(page);
-                    under.BeginText();
+                    PdfContentByte over = stamp.GetOverContent(page);
+                    over.BeginText();
                     BaseFont bf = BaseFont.CreateFont(BaseFont.HELVETICA_BOLD, BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
                     if (page % 2 == 0)
                     {
                     }
                     else
                     {
-                        setWatermarkForDemo(under, pageSize);
-                        under.EndText();
+                        setWatermarkForDemo(over, pageSize);
+                        over.EndText();
 
                     }
 

@@ -122,7 +122,6 @@ namespace PDFRecoveryTool
                     iTextSharp.text.Rectangle pageSize = reader.GetPageSizeWithRotation(page);
                     PdfContentByte over = stamp.GetOverContent(page);
                     over.BeginText();
-                    BaseFont bf = BaseFont.CreateFont(BaseFont.HELVETICA_BOLD, BaseFont.CP1252, BaseFont.NOT_EMBEDDED);
                     if (page % 2 == 0)
                     {
                     }

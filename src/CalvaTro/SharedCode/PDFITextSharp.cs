@@ -173,7 +173,7 @@ namespace PDFRecoveryTool
                                 double width = objPage.PageInfo.Width;
                                 double height = objPage.PageInfo.Height;
                                 Aspose.Pdf.WatermarkArtifact art = new Aspose.Pdf.WatermarkArtifact();
-                                Aspose.Pdf.Facades.FormattedText faText = new Aspose.Pdf.Facades.FormattedText("PrinoVex Demo", System.Drawing.Color.FromArgb(0, 0, 0), Aspose.Pdf.Facades.FontStyle.HelveticaBold, Aspose.Pdf.Facades.EncodingType.Winansi, false, 70);
+                                Aspose.Pdf.Facades.FormattedText faText = new Aspose.Pdf.Facades.FormattedText("PrinoVex Demo", System.Drawing.Color.Black, Aspose.Pdf.Facades.FontStyle.HelveticaBold, Aspose.Pdf.Facades.EncodingType.Winansi, false, 70);
                                 art.SetText(faText);
                                 art.ArtifactHorizontalAlignment = Aspose.Pdf.HorizontalAlignment.Center;
                                 art.ArtifactVerticalAlignment = Aspose.Pdf.VerticalAlignment.Center;

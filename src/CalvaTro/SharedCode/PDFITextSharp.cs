@@ -21,9 +21,8 @@ namespace PDFRecoveryTool
             try
             {
 
-                    string strFilePath = null;
+                    string strFilePath = Common.TempFolderPath + "\\temp";
 
-                    strFilePath = Common.TempFolderPath + "\\temp";
                     strFilePath += "\\TempDemo.pdf";
                     if (File.Exists(strFilePath))
                     {
